@@ -22,7 +22,7 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	private enum Difficulty { easy , medium , hard , undefined , universe  };
 	
-	private List<float> levelTimes;
+	private List<float> levelTimes = new List<float>();
 	private float totalTime;
 	
 	private string[] levelsEasy     = {"E1","E2","E3"};

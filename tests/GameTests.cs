@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -15,11 +16,17 @@ public class GameTests
         return output.ToString();
     }
 
-    private static string Start(bool mobile = false)
+    private static void Start(bool mobile = false)
     {
         Console.SetOut(new StringWriter());
         Host.Start(mobile);
-        return Play("wait 4");
+    }
+
+    /// <summary>Starts the game and loads a level from the menu; none of the level's scripts has run yet.</summary>
+    private static string Level(string button = "startEasy", bool mobile = false)
+    {
+        Start(mobile);
+        return Play("wait 4", $"click {button} Menu", "wait 0.017");
     }
 
     private static GameObject Find(string name) => GameObject.All.Find(g => g.name == name);
@@ -30,8 +37,7 @@ public class GameTests
     [Fact]
     public void IntroShowsLogoThenCreditsThenLoadsTheMenu()
     {
-        Console.SetOut(new StringWriter());
-        Host.Start(false);
+        Start();
         Play("wait 1");
         Assert.True(Find("Canvas_tellalia").activeSelf);
         Assert.False(Find("Canvas_credits").activeSelf);
@@ -41,5 +47,14 @@ public class GameTests
         Assert.Contains("loaded Main Menu", Play("wait 0.6"));
         Play("click startEasy Menu", "wait 0.1");
         Assert.NotNull(GameObject.Find("Game Controller"));
+    }
+
+    [Fact]
+    public void AddTimeRecordsEachLevelTimeAndTheTotal()
+    {
+        Level();
+        Play("click addTime 12.5 Game Controller", "click addTime 3 Game Controller");
+        Assert.Equal(new[] { 12.5f, 3f }, (List<float>)Field("levelTimes"));
+        Assert.Equal(15.5f, (float)Field("totalTime"));
     }
 }
