@@ -59,7 +59,9 @@ public static class Host
         Make("Bumper", typeof(Bumper)).transform.position = new Vector3(-4, 0, 0);
         Make("ReverseGravity", typeof(Trigger_ReverseGravity)).transform.position = new Vector3(0, 0, 4);
         Make("MovingPlatform", typeof(PlatformMover));
-        Make("RotatingPlatform", typeof(PlatformRotate)).transform.position = new Vector3(4, 0, -4);
+        var platform = Make("RotatingPlatform", typeof(PlatformRotate)).transform;
+        platform.position = new Vector3(4, 0, -4);
+        platform.rotation = Quaternion.Euler(30, 0, 0);
         Make("Ball Out", typeof(Image)).transform.SetParent(Make("Game UI").transform);
     }
 
