@@ -23,6 +23,7 @@ public static class Host
         Input.acceleration = Vector3.zero;
         Input.axes.Clear();
         Input.held.Clear();
+        Input.pressed.Clear();
         Application.isMobilePlatform = mobile;
         Application.hasQuit = false;
         Engine.buildScene = Build;
@@ -94,7 +95,7 @@ public static class Host
                 Console.WriteLine($"scene {Application.loadedLevelName}, time {Time.time:F3}, timeScale {Time.timeScale}");
                 break;
             case "click":
-                // A button's number goes to an int parameter when it is whole.
+                // A whole number is sent as an int, which a float parameter takes too.
                 target.SendMessage(method, numbers.Count == 0 ? null : numbers[0] % 1 == 0 ? (object)(int)numbers[0] : numbers[0]);
                 break;
             case "axis":
