@@ -119,6 +119,7 @@ public class GameController : MonoBehaviour {
 	{
 		ballOutSprite.transform.GetComponent<UnityEngine.UI.Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);	
 		ballOutTimer = Time.time;
+		ballOutTrans = 1.0f;
 	}
 	
 	
