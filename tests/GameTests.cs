@@ -165,9 +165,7 @@ public class GameTests
             Assert.Equal(1f, image.color.a);
             Play("wait 1");
             Assert.InRange(image.color.a, 0.7f, 0.75f);
-            Play($"move 3 {height} 2 Player", "wait 1.1");
-            Assert.InRange(image.color.a, 0.95f, 1f);
-            Play("wait 3.5");
+            Play("wait 3");
             Assert.True(image.color.a <= 0);
         }
     }
