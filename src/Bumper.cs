@@ -25,9 +25,9 @@ public class Bumper : MonoBehaviour {
 		{
 			// Pushes along the line from bumper centre to ball; the force grows with that distance
 			// because the vector is not normalized.
-			Vector3 here = thePlayer.transform.position - this.transform.position;
+			Vector3 direction = thePlayer.transform.position - this.transform.position;
 			AudioSource.PlayClipAtPoint(BumperSound , Camera.main.transform.position);
-			thePlayer.GetComponent<Rigidbody>().AddForce(here * 1500.0f);
+			thePlayer.GetComponent<Rigidbody>().AddForce(direction * 1500.0f);
 		}
 	}
 }
