@@ -25,10 +25,8 @@ public class PlayerController : MonoBehaviour {
 	// Update is called once per frame
 	private void Update () {
 		
-		Vector3 playerPos = transform.position;
-		
 		// When the player falls off the level return to start point
-		if( playerPos.y < -50.0f || transform.position.y > 50.0f )
+		if( transform.position.y < -50.0f || transform.position.y > 50.0f )
 		{
 			AudioSource.PlayClipAtPoint( ballOut , Camera.main.transform.position );
 			gameOverlord.GetComponent<GameController>().BallOut();
