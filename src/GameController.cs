@@ -198,7 +198,7 @@ public class GameController : MonoBehaviour {
 			gameDifficulty = Difficulty.universe;
 			break;
 		default:
-			Debug.Log("GameController.setDifficultyState Error: Invalid State Index");
+			Debug.Log("GameController.setGameDifficulty Error: Invalid Difficulty Index");
 			break;
 		}
 	}

@@ -223,7 +223,7 @@ public class GameTests
         Assert.Contains("timeScale 0", Play("wait 0.017", "click setGameState 1 Game Controller", "wait 1"));
         Assert.Contains("timeScale 1", Play("click setGameState 4 Game Controller", "wait 0.017"));
         Assert.Contains("log GameController.setGameState Error: Invalid State Index", Play("click setGameState 6 Game Controller"));
-        Assert.Contains("log GameController.setDifficultyState Error: Invalid State Index", Play("click setGameDifficulty 5 Game Controller"));
+        Assert.Contains("log GameController.setGameDifficulty Error: Invalid Difficulty Index", Play("click setGameDifficulty 5 Game Controller"));
         Assert.Equal(4, (int)Field("currentState"));
         Assert.Equal(1, (int)Field("gameDifficulty"));
     }
