@@ -74,7 +74,7 @@ public class GameController : MonoBehaviour {
 			case GameState.levelStarting:
 				Time.timeScale = 1.0f;
 				uiCanvas       = GameObject.Find("Game UI");
-				ballOutSprite  = GameObject.Find("Game UI" + "/" + "Ball Out");
+				ballOutSprite  = GameObject.Find("Game UI/Ball Out");
 				// Starts the "Ball Out" image fully transparent until BallOut makes it visible.
 				ballOutSprite.transform.GetComponent<UnityEngine.UI.Image>().color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 				currLevel      = Application.loadedLevelName;
