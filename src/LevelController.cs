@@ -7,7 +7,7 @@ public class LevelController : MonoBehaviour {
 	private float calibrateX;
 	private float calibrateZ;
 	
-	private float clampDegrees = 35.0f;
+	private float tiltDegrees = 35.0f;
 	private float speedOfRotation = 2.0f;
 	
 	private Transform gameOverlord; // de gameController transform
@@ -32,25 +32,25 @@ public class LevelController : MonoBehaviour {
 		if( Application.isMobilePlatform )
 		{
 			// The acceleration offset times 35 gives degrees; for example, an offset of 0.5 gives
-			// 17.5 degrees. It is not clamped, even though the field is named clampDegrees.
-			tiltAroundX = (Input.acceleration.z - calibrateZ) * clampDegrees;
-			tiltAroundZ = (Input.acceleration.x - calibrateX) * clampDegrees;
+			// 17.5 degrees. It is not clamped.
+			tiltAroundX = (Input.acceleration.z - calibrateZ) * tiltDegrees;
+			tiltAroundZ = (Input.acceleration.x - calibrateX) * tiltDegrees;
 				
 			Quaternion target = Quaternion.Euler( tiltAroundX, 0, tiltAroundZ);
 			transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime);
 		} 
 		else if( Input.GetKey("space") )
 		{
-			tiltAroundZ = Input.GetAxis("Mouse X") * clampDegrees;
-			tiltAroundX = -Input.GetAxis("Mouse Y") * clampDegrees;
+			tiltAroundZ = Input.GetAxis("Mouse X") * tiltDegrees;
+			tiltAroundX = -Input.GetAxis("Mouse Y") * tiltDegrees;
 
 			Quaternion target = Quaternion.Euler( tiltAroundX, 0, tiltAroundZ);
 			transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime);
 		} 
 		else 
 		{
-			tiltAroundZ = Input.GetAxis("Horizontal") * clampDegrees;
-			tiltAroundX = -Input.GetAxis("Vertical") * clampDegrees;
+			tiltAroundZ = Input.GetAxis("Horizontal") * tiltDegrees;
+			tiltAroundX = -Input.GetAxis("Vertical") * tiltDegrees;
 
 			Quaternion target = Quaternion.Euler( tiltAroundX, 0, tiltAroundZ);
 			// The keyboard eases toward the target twice as fast as phone or mouse input.
