@@ -14,7 +14,7 @@ public class PlatformMover : MonoBehaviour {
 		
 		// Moves along world x between -5 and 5. One cycle is 2000 frames because the step is per
 		// frame, not per second.
-		currentPosition = (5.0f)*Mathf.Sin( positionCounter*(Mathf.PI) );
+		currentPosition = 5.0f * Mathf.Sin( positionCounter * Mathf.PI );
 		positionCounter += 0.001f;
 		
 		if( positionCounter >= 2.0f )
